@@ -187,6 +187,54 @@ public abstract class SceneTest
         return gate;
     }
 
+    protected static Capsule_Prop Capsule(Level level)
+    {
+        GameObject c = Obj("Capsule", null, 47.1f, -30, -20.6f);
+        Obj("Left", c, 46.1f, -30, -20.6f);
+        Obj("Right", c, 48.1f, -30, -20.6f);
+        Capsule_Prop capsule = Add<Capsule_Prop>(c);
+        capsule.L_target = Obj("LeftOpen", null, 45.1f, -30, -20.6f);
+        capsule.R_target = Obj("RightOpen", null, 49.1f, -30, -20.6f);
+        capsule.infobanner = level.Info.gameObject;
+        capsule.cammanager = level.Cine.gameObject;
+        return capsule;
+    }
+
+    protected static FinalCloud_Prop RainCloud(Level level)
+    {
+        GameObject c = Obj("RainCloud");
+        for (int i = 0; i < 5; i++)
+        {
+            Obj("Part" + i, c).AddComponent<Renderer>();
+        }
+        FinalCloud_Prop cloud = Add<FinalCloud_Prop>(c);
+        cloud.infomanager = level.Info.gameObject;
+        cloud.cammanager = level.Cine.gameObject;
+        return cloud;
+    }
+
+    protected static GlassBox_Prop GlassBox(Level level, float x)
+    {
+        GlassBox_Prop box = Add<GlassBox_Prop>(Obj("GlassBox", null, x, 10, 0));
+        box.startpoint = new Vector3(x, 5, 0);
+        box.endpoint = new Vector3(x, 0, 0);
+        box.speed = 0.5f;
+        box.secondtowait = 1;
+        box.infomanager = level.Info.gameObject;
+        box.gamemanager = level.Manager.gameObject;
+        box.cammanager = level.Cine.gameObject;
+        return box;
+    }
+
+    // Start, one right answer, end: a quiz of one page passed.
+    protected static void PassQuiz(Quiz_Manager quiz)
+    {
+        Host.Click(quiz.transform.GetChild(0).gameObject, quiz.OnStartQuizPressed);
+        Host.Click(quiz.transform.GetChild(1).GetChild(1).gameObject, quiz.OnAnswerClick);
+        Host.Click(quiz.endbutton, quiz.OnEndButtonPressed);
+        Host.Frame();
+    }
+
     protected static float Yaw(GameObject go) => go.transform.rotation.eulerAngles.y;
 
     protected static void Wait(float seconds)
@@ -218,6 +266,8 @@ public abstract class SceneTest
     protected static Level BuildLevel<T>(params string[] texts) where T : MonoBehaviour
     {
         var level = new Level();
+        GameObject m = Obj("GameManager");
+        level.Manager = m.AddComponent<T>();
         GameObject prefabs = Obj("Prefabs", active: false);
         Floor();
 
@@ -261,8 +311,6 @@ public abstract class SceneTest
         Add<Projectile_Script>(shot);
         Add<Tracker>(shot);
 
-        GameObject m = Obj("GameManager");
-        level.Manager = m.AddComponent<T>();
         level.Spawn1 = Obj("Spawn1", null, 2, 1, 0);
         level.Spawn2 = Obj("Spawn2", null, -2, 1, 0);
         level.Time = Text("Time");
@@ -339,7 +387,7 @@ public abstract class SceneTest
     // Reads the banner through with Space up to the end of its section.
     protected static void ReadBanner(Level level)
     {
-        while (level.Info.infoactive)
+        for (int i = 0; i < 5 && level.Info.infoactive; i++)
         {
             Host.HoldKey("space");
             Host.Frame();
