@@ -354,10 +354,8 @@ public class PlayTests : SceneTest
     [Fact]
     public void IceCoverBalloonCrateAndFanAnswerShots()
     {
-        GameObject icy = Obj("Icy", null, 0, 0, 0);
-        Box(icy, 1, 1, 1, true);
-        GameObject cover = Obj("Cover", icy);
-        Add<IcyObject_Prop>(icy);
+        GameObject icy = Icy(0).gameObject;
+        GameObject cover = icy.transform.GetChild(0).gameObject;
 
         GameObject b = Obj("Balloon", null, 10, 0, 0);
         Box(b, 1, 1, 1, true);

@@ -155,14 +155,38 @@ public abstract class SceneTest
     // A check zone wanting the given state, with a water prop inside in the state it has.
     protected static CheckWaterState Check(float x, string wanted, string has)
     {
+        return Check(x, wanted, has, out _);
+    }
+
+    protected static CheckWaterState Check(float x, string wanted, string has, out GenericWaterProp prop)
+    {
         GameObject zone = Obj("Check", null, x, 0.5f, 20);
         Box(zone, 2, 2, 2, true);
         CheckWaterState check = Add<CheckWaterState>(zone);
         check.water = wanted == "water";
         check.ice = wanted == "ice";
         check.cloud = wanted == "cloud";
-        Water(x, 20, has);
+        prop = Water(x, 20, has);
         return check;
+    }
+
+    protected static IcyObject_Prop Icy(float x)
+    {
+        GameObject icy = Obj("Icy", null, x, 0, 10);
+        Box(icy, 1, 1, 1, true);
+        Obj("Cover", icy, x, 0, 10);
+        return Add<IcyObject_Prop>(icy);
+    }
+
+    // A puzzle's mechanism script, its fields pointed at the props it reads and the parts it drives.
+    protected static T Mech<T>(params (string field, Component part)[] links) where T : MonoBehaviour
+    {
+        T mech = Add<T>(Obj(typeof(T).Name));
+        foreach (var (field, part) in links)
+        {
+            Set(mech, field, part.gameObject);
+        }
+        return mech;
     }
 
     protected static MechanismProp Mechanism(float endY, float speed = 0.5f)
@@ -179,8 +203,8 @@ public abstract class SceneTest
         GameObject g = Obj("Gate");
         GameObject left = Obj("L", g);
         GameObject right = Obj("R", g);
-        left.transform.rotation = Quaternion.Euler(0, vertical ? 91 : 181, 0);
-        right.transform.rotation = Quaternion.Euler(0, vertical ? 89 : 179, 0);
+        left.transform.rotation = Quaternion.Euler(0, vertical ? 95 : 185, 0);
+        right.transform.rotation = Quaternion.Euler(0, vertical ? 90 : 180, 0);
         GateProp gate = Add<GateProp>(g);
         gate.isvertical = vertical;
         gate.speed = 90;
@@ -193,8 +217,8 @@ public abstract class SceneTest
         Obj("Left", c, 46.1f, -30, -20.6f);
         Obj("Right", c, 48.1f, -30, -20.6f);
         Capsule_Prop capsule = Add<Capsule_Prop>(c);
-        capsule.L_target = Obj("LeftOpen", null, 45.1f, -30, -20.6f);
-        capsule.R_target = Obj("RightOpen", null, 49.1f, -30, -20.6f);
+        capsule.L_target = Obj("LeftOpen", c, 45.1f, -30, -20.6f);
+        capsule.R_target = Obj("RightOpen", c, 49.1f, -30, -20.6f);
         capsule.infobanner = level.Info.gameObject;
         capsule.cammanager = level.Cine.gameObject;
         return capsule;
@@ -218,7 +242,7 @@ public abstract class SceneTest
         GlassBox_Prop box = Add<GlassBox_Prop>(Obj("GlassBox", null, x, 10, 0));
         box.startpoint = new Vector3(x, 5, 0);
         box.endpoint = new Vector3(x, 0, 0);
-        box.speed = 0.5f;
+        box.speed = 0.04f;
         box.secondtowait = 1;
         box.infomanager = level.Info.gameObject;
         box.gamemanager = level.Manager.gameObject;
