@@ -109,6 +109,9 @@ public class GameMenu : MonoBehaviour
         // Escape is ignored in the main menu.
         if(scene.name != "MainMenu" && Input.GetKeyDown(KeyCode.Escape))
         {
+            // The flag is read back from the panel's real state, so it stays in sync after menu
+            // buttons close the panel.
+            menuIsOpen = gameMenu.activeInHierarchy;
             if(menuIsOpen)
             {
                 CloseMenu();
@@ -117,9 +120,6 @@ public class GameMenu : MonoBehaviour
             {
                 OpenMenu();
             }
-            // The flag is read back from the panel's real state, so it stays in sync after menu
-            // buttons close the panel.
-            menuIsOpen = gameMenu.activeInHierarchy;
         }
     }
 }

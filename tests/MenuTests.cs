@@ -215,6 +215,9 @@ public class MenuTests : SceneTest
         Host.Click(button, menu.ContinueGame);
         Assert.False(panel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
+        Press("escape");
+        Assert.True(panel.activeSelf);
+        Host.Click(button, menu.ContinueGame);
 
         foreach (var (open, shown) in new (System.Action, GameObject)[] { (menu.CommandList, menu.commandpanel), (menu.ReloadPanel, menu.restartpanel), (menu.ExitPanel, menu.exitpanel) })
         {
