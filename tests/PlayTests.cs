@@ -161,11 +161,14 @@ public class PlayTests : SceneTest
         Assert.Single(Tracker.made);
         GameObject shot = Tracker.made[0];
         Assert.Equal(10f, shot.GetComponent<Rigidbody>().velocity.z, 3);
+        Wait(0.5f);
         Press("v");
-        Wait(0.5f);
+        Host.Frame();
         Assert.Single(Tracker.made);
-        Assert.Equal(6.4f, shot.transform.position.z, 1);
-        Wait(0.5f);
+        Assert.Equal(6.6f, shot.transform.position.z, 1);
+        Wait(0.4f);
+        Assert.True(shot != null);
+        Wait(0.1f);
         Assert.True(shot == null);
 
         Shooter("Player2", 5);
@@ -321,8 +324,10 @@ public class PlayTests : SceneTest
         CheckWaterState right = Check(0, "ice", "ice");
         CheckWaterState wrong = Check(10, "cloud", "water");
         CheckWaterState water = Check(20, "water", "water");
+        CheckWaterState cloud = Check(30, "cloud", "cloud", out GenericWaterProp prop);
         Wait(0.1f);
-        Assert.Equal(new[] { true, false, true }, new[] { right.iscorrect, wrong.iscorrect, water.iscorrect });
+        Assert.Equal(new[] { true, false, true, true }, new[] { right.iscorrect, wrong.iscorrect, water.iscorrect, cloud.iscorrect });
+        Assert.Equal((false, 100f), (prop.GetComponent<Rigidbody>().useGravity, prop.GetComponent<Rigidbody>().mass));
     }
 
     [Fact]

@@ -276,7 +276,7 @@ public class PuzzleTests : SceneTest
         }
         boxes[0].isactive = boxes[1].isactive = true;
         Wait(0.1f);
-        Assert.False(gateA.gateactive || bridge.active || parkour.active || lift.active);
+        Assert.False(gateA.gateactive || bridge.active || parkour.active || lift.active || plane.active);
         Assert.True(gateD.gateactive && runway.active);
 
         Shoot("Hot", icegate.gameObject);
@@ -288,7 +288,7 @@ public class PuzzleTests : SceneTest
         Assert.True(bridge.active);
         Assert.True(parkour.active && level.Cine.cam2trigger);
         Assert.True(lift.active && level.Cine.cam3trigger);
-        Assert.True(gateC.gateactive == false && gateB.gateactive == false);
+        Assert.False(gateC.gateactive || gateB.gateactive || plane.active);
 
         Shoot("Hot", hl.gameObject);
         Shoot("Cold", cl.gameObject);
@@ -310,7 +310,7 @@ public class PuzzleTests : SceneTest
         Level level = BuildLevel<GameManager_Third>("Cont", "Cont", "Cont", "Cont");
         CheckWaterState[] checks = { Check(0, "water", "water"), Check(5, "ice", "ice"), Check(10, "cloud", "cloud"), Check(15, "water", "water") };
         CheckWaterState pool = Check(20, "water", "water", out GenericWaterProp water);
-        CheckWaterState short1 = Check(25, "ice", "water");
+        CheckWaterState short1 = Check(25, "ice", "water", out GenericWaterProp toFreeze);
         ArrowProperties cr = Arrow(30), hr = Arrow(33), hl = Arrow(36), cl = Arrow(39);
         Platform_Prop l = Pad(10), r = Pad(12), e1 = Pad(14), g1 = Pad(16), g2 = Pad(18), b1 = Pad(20), p2 = Pad(22), p1 = Pad(24);
         IcyObject_Prop icy = Icy(50);
@@ -391,5 +391,8 @@ public class PuzzleTests : SceneTest
         Assert.True(fives.active && level.Cine.cam5trigger && gate7.gateactive);
         Assert.False(gate7b.gateactive);
         Assert.True(bucket.transform.position == carry.upbuckpos && carry.ready);
+        Shoot("Cold", toFreeze.gameObject);
+        Wait(0.1f);
+        Assert.True(gate7b.gateactive);
     }
 }
