@@ -110,7 +110,7 @@ public class PlayTests : SceneTest
         PlayerMove move = Add<PlayerMove>(mover);
         move.controller = mover.AddComponent<CharacterController>();
 
-        GameObject third = Obj("Third", null, 20, 10, 0, "Player2");
+        GameObject third = Obj("Third", null, 20, 10, 0, "Player1");
         ThirdPersonMovement turn = Add<ThirdPersonMovement>(third);
         turn.controller_P1 = third.AddComponent<CharacterController>();
 
@@ -120,7 +120,6 @@ public class PlayTests : SceneTest
         Host.HoldKey("w");
         Host.SetAxis("Horizontal_P1", 1);
         Host.SetAxis("Jump_P1", 1);
-        Host.SetAxis("Horizontal_P2", 1);
         float top = 0;
         for (int i = 0; i < 50; i++)
         {
