@@ -380,13 +380,8 @@ public class PlayTests : SceneTest
         crate.target_R = new Vector3(22, 0, 0);
         crate.speed = 2;
 
-        GameObject v = Obj("Fan", null, 30, 0, 0);
-        Box(v);
-        for (int i = 0; i < 4; i++)
-        {
-            Obj("Part" + i, v, 30, 0, 0).AddComponent<Renderer>();
-        }
-        Vent_Prop fan = Add<Vent_Prop>(v);
+        Vent_Prop fan = Fan(30);
+        GameObject v = fan.gameObject;
         fan.speed = 90;
 
         Wait(0.5f);
@@ -422,17 +417,7 @@ public class PlayTests : SceneTest
     public void LeversGoOffOnceCountAndOpenTheBanner()
     {
         Level level = BuildLevel<GameManager_First>("Cont", "Cont", "Cont");
-        var levers = new LeverProp[2];
-        for (int i = 0; i < 2; i++)
-        {
-            GameObject l = Obj("Lever", null, 10 * i + 10, 0, 10);
-            Box(l, 1, 1, 1, true);
-            Add<Animator>(l);
-            levers[i] = Add<LeverProp>(l);
-            levers[i].switcher = Obj("Switch", l).AddComponent<Renderer>().gameObject;
-            levers[i].infobanner = level.Info.gameObject;
-            levers[i].gamemanager = level.Manager.gameObject;
-        }
+        LeverProp[] levers = { Lever(level, 10), Lever(level, 20) };
         Wait(2.1f);
         ReadBanner(level);
         Shoot("Cold", levers[0].gameObject);
@@ -459,19 +444,7 @@ public class PlayTests : SceneTest
     public void ConditionersTurnColdOnceCountAndOpenTheBanner()
     {
         Level level = BuildLevel<GameManager_Third>("Cont", "Cont", "Cont");
-        var conds = new CondizProp[4];
-        for (int i = 0; i < 4; i++)
-        {
-            GameObject c = Obj("Cond", null, 10 * i + 10, 0, 10);
-            Box(c, 1, 1, 1, true);
-            for (int k = 0; k < 5; k++)
-            {
-                Obj("Part" + k, c, 10 * i + 10, 0, 10).AddComponent<Renderer>();
-            }
-            conds[i] = Add<CondizProp>(c);
-            conds[i].infomanager = level.Info.gameObject;
-            conds[i].gamemanager = level.Manager.gameObject;
-        }
+        CondizProp[] conds = { Conditioner(level, 10), Conditioner(level, 20), Conditioner(level, 30), Conditioner(level, 40) };
         Wait(2.1f);
         ReadBanner(level);
         Shoot("Hot", conds[0].gameObject);

@@ -180,17 +180,7 @@ public class PuzzleTests : SceneTest
         MechanismProp m1 = Mechanism(5), m2 = Mechanism(5), plan = Mechanism(5), parkour = Mechanism(5), lift = Mechanism(5);
         GateProp gate2 = Gate(), gate3 = Gate();
         Platform_Prop p1 = Pad(10), p2 = Pad(12), ob = Pad(14, "Object"), one = Pad(16), two = Pad(18), v1 = Pad(20), v2 = Pad(22);
-        var levers = new LeverProp[2];
-        for (int i = 0; i < 2; i++)
-        {
-            GameObject l = Obj("Lever", null, 40 + 2 * i, 0, 10);
-            Box(l, 1, 1, 1, true);
-            Add<Animator>(l);
-            levers[i] = Add<LeverProp>(l);
-            levers[i].switcher = Obj("Switch", l).AddComponent<Renderer>().gameObject;
-            levers[i].infobanner = level.Info.gameObject;
-            levers[i].gamemanager = level.Manager.gameObject;
-        }
+        LeverProp[] levers = { Lever(level, 40), Lever(level, 42) };
         Mech<Mech_IIA_First>(("arrow1", cold), ("arrow2", hot), ("mechanism1", m1), ("mechanism2", m2), ("cammanager", level.Cine));
         Mech<Mech_IIB_First>(("collider1", Check(0, "water", "water")), ("collider2", Check(5, "cloud", "cloud")), ("arrowup", cold), ("arrowdown", hot), ("gate", gate2));
         Mech<Mech_IIIA_First>(("platformP1", p1), ("platformP2", p2), ("platformOb", ob), ("gate", gate3));
@@ -316,28 +306,10 @@ public class PuzzleTests : SceneTest
         IcyObject_Prop icy = Icy(50);
         GateProp gateIA = Gate(), gateIB = Gate(), gate3 = Gate(), gate3b = Gate(), gate7 = Gate(), gate7b = Gate();
         MechanismProp park1 = Mechanism(5), stair = Mechanism(5), either = Mechanism(5), live = Mechanism(5), fives = Mechanism(5), lift = Mechanism(5);
-        GameObject v = Obj("Fan", null, 60, 0, 0);
-        Box(v);
-        for (int i = 0; i < 4; i++)
-        {
-            Obj("Part" + i, v, 60, 0, 0).AddComponent<Renderer>();
-        }
-        Vent_Prop fan = Add<Vent_Prop>(v);
+        Vent_Prop fan = Fan(60);
         GameObject bucket = Obj("BucketWater", null, 0, -10, 0);
         bucket.AddComponent<Renderer>();
-        var conds = new CondizProp[2];
-        for (int i = 0; i < 2; i++)
-        {
-            GameObject cond = Obj("Cond", null, 70 + 2 * i, 0, 10);
-            Box(cond, 1, 1, 1, true);
-            for (int k = 0; k < 5; k++)
-            {
-                Obj("Part" + k, cond, 70 + 2 * i, 0, 10).AddComponent<Renderer>();
-            }
-            conds[i] = Add<CondizProp>(cond);
-            conds[i].infomanager = level.Info.gameObject;
-            conds[i].gamemanager = level.Manager.gameObject;
-        }
+        CondizProp[] conds = { Conditioner(level, 70), Conditioner(level, 72) };
 
         Mech<Mech_IA_Third>(("platformL", l), ("platformR", r), ("arrow", cr), ("gate", gateIA), ("icy", icy), ("cammanager", level.Cine));
         Mech<Mech_IB_Third>(("platformL", l), ("platformR", r), ("arrow", cr), ("gate", gateIB), ("icy", icy), ("cammanager", level.Cine));
@@ -376,7 +348,7 @@ public class PuzzleTests : SceneTest
         Stand("Player2", g2.gameObject);
         Stand("Player1", b1.gameObject);
         Shoot("Cold", conds[1].gameObject);
-        Shoot("Hot", v);
+        Shoot("Hot", fan.gameObject);
         Wait(2f);
         Assert.True(gateIA.gateactive && level.Cine.cam6trigger);
         Assert.True(gateIB.gateactive && level.Cine.cam7trigger);

@@ -178,6 +178,44 @@ public abstract class SceneTest
         return Add<IcyObject_Prop>(icy);
     }
 
+    protected static LeverProp Lever(Level level, float x)
+    {
+        GameObject l = Obj("Lever", null, x, 0, 10);
+        Box(l, 1, 1, 1, true);
+        Add<Animator>(l);
+        LeverProp lever = Add<LeverProp>(l);
+        lever.switcher = Obj("Switch", l).AddComponent<Renderer>().gameObject;
+        lever.infobanner = level.Info.gameObject;
+        lever.gamemanager = level.Manager.gameObject;
+        return lever;
+    }
+
+    protected static CondizProp Conditioner(Level level, float x)
+    {
+        GameObject c = Obj("Cond", null, x, 0, 10);
+        Box(c, 1, 1, 1, true);
+        for (int k = 0; k < 5; k++)
+        {
+            Obj("Part" + k, c, x, 0, 10).AddComponent<Renderer>();
+        }
+        CondizProp cond = Add<CondizProp>(c);
+        cond.infomanager = level.Info.gameObject;
+        cond.gamemanager = level.Manager.gameObject;
+        return cond;
+    }
+
+    // A fan: blades on child 1, its light on child 3, solid so shots hit it.
+    protected static Vent_Prop Fan(float x)
+    {
+        GameObject v = Obj("Fan", null, x, 0, 0);
+        Box(v);
+        for (int i = 0; i < 4; i++)
+        {
+            Obj("Part" + i, v, x, 0, 0).AddComponent<Renderer>();
+        }
+        return Add<Vent_Prop>(v);
+    }
+
     // A puzzle's mechanism script, its fields pointed at the props it reads and the parts it drives.
     protected static T Mech<T>(params (string field, Component part)[] links) where T : MonoBehaviour
     {
