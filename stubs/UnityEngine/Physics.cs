@@ -252,13 +252,11 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider> live = Live();
-            var bodies = new HashSet<Rigidbody>();
             foreach (GameObject root in Host.roots.ToArray())
             {
                 foreach (Rigidbody rb in Bodies(root.transform))
                 {
                     rb.Integrate(dt);
-                    bodies.Add(rb);
                 }
             }
 
