@@ -253,7 +253,6 @@ namespace UnityEngine
 
         public Transform parent { get; private set; }
         public Transform root => parent is null ? this : parent.root;
-        public int childCount => children.Count;
 
         public Vector3 position
         {

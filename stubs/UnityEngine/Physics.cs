@@ -83,15 +83,6 @@ namespace UnityEngine
         internal override Vector3 Offset => center;
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-
-        internal override Vector3 Half => new Vector3(radius, radius, radius);
-        internal override Vector3 Offset => center;
-    }
-
     public class CharacterController : Collider
     {
         internal override Vector3 Half => new Vector3(0.5f, 1f, 0.5f);
