@@ -77,18 +77,14 @@ public class Info_Manager : MonoBehaviour
 
         if (skipinstruction)
         {
-            // The skip stops just past the first "Cont" child, leaving the index on the next
-            // section.
+            // The skip runs to the first "Cont" child and ends there as its Cont button would.
             if (elfbanner.transform.GetChild(texttoshow).gameObject.tag != "Cont")
             {
                 texttoshow++;
             }
             else
             {
-                texttoshow++;
-                infoactive = false;
-                contbutton.SetActive(false);
-                nextbutton.SetActive(true);
+                OnContClick();
                 skipinstruction = false;
             }
         }

@@ -74,7 +74,6 @@ public class Quiz_Manager : MonoBehaviour
                 // quiz just finished.
                 transform.GetChild(0).gameObject.transform.GetChild(quizcompleti-1).gameObject.SetActive(false);
             }
-            Time.timeScale = 1;
         }
     }
 
@@ -146,7 +145,7 @@ public class Quiz_Manager : MonoBehaviour
     public void OnEndButtonPressed()
     {
         buttonsound.Play();
-        // Time is restored here at once rather than in the next Update.
+        // Time is given back only here, when the quiz ends.
         Time.timeScale = 1;
         quizcompleti++;
         isended = true;

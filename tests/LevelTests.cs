@@ -187,7 +187,7 @@ public class LevelTests : SceneTest
         level.Info.finalpoint = true;
         level.Info.infoactive = true;
         Host.Frame();
-        Press("space");
+        Press("t");
         Assert.True(level.EndPanel.activeSelf && level.Info.canshowendpanel);
     }
 

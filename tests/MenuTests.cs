@@ -185,10 +185,12 @@ public class MenuTests : SceneTest
     public void PauseMenuOpensInLevelsAndLivesAcrossLoads()
     {
         GameObject marker = null;
+        Level level = null;
         Host.Scenes["MainMenu"] = PauseScene;
         Host.Scenes["Second_Level"] = () =>
         {
             PauseScene();
+            level = BuildLevel<GameManager_Second>("Cont");
             marker = Obj("LevelMarker");
         };
         SceneManager.LoadScene("MainMenu");
@@ -206,10 +208,18 @@ public class MenuTests : SceneTest
         Assert.True(menu != null);
         Press("escape");
         Assert.True(panel.activeSelf);
+        // The level's quiz manager leaves the pause alone: the opening and the clock wait.
+        Wait(60f);
         Assert.Equal(0f, Time.timeScale);
+        Assert.True(level.Cine.blockmove);
         Press("escape");
         Assert.False(panel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
+        level.Info.finalpoint = true;
+        Host.Frame();
+        Host.Click(level.Cont, level.Info.OnContClick);
+        Wait(0.6f);
+        Assert.Equal("00:00", level.Time.text);
 
         Press("escape");
         Host.Click(button, menu.ContinueGame);

@@ -207,34 +207,15 @@ namespace UnityEngine
         // Halves round to even, as in Unity.
         public static float Round(float f) => (float)Math.Round(f);
 
+        // Turns the shorter way by a share 3 dt / smoothTime of what is left each frame: within 5%
+        // after smoothTime, never past the target.
         public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
         {
-            float delta = (target - current) % 360f;
-            if (delta > 180f)
-            {
-                delta -= 360f;
-            }
-            else if (delta < -180f)
-            {
-                delta += 360f;
-            }
-            target = current + delta;
-            // A critically damped spring that settles in about smoothTime.
+            float delta = ((target - current) % 360f + 540f) % 360f - 180f;
             float dt = Time.deltaTime;
-            smoothTime = Math.Max(0.0001f, smoothTime);
-            float omega = 2f / smoothTime;
-            float k = omega * dt;
-            float exp = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-            float change = current - target;
-            float temp = (currentVelocity + omega * change) * dt;
-            currentVelocity = (currentVelocity - omega * temp) * exp;
-            float output = target + (change + temp) * exp;
-            if (target - current > 0f == output > target)
-            {
-                output = target;
-                currentVelocity = dt > 0f ? (output - target) / dt : 0f;
-            }
-            return output;
+            float step = delta * Math.Min(1f, 3f * dt / Math.Max(smoothTime, 0.0001f));
+            currentVelocity = dt > 0f ? step / dt : 0f;
+            return current + step;
         }
     }
 
