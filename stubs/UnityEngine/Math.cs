@@ -207,13 +207,13 @@ namespace UnityEngine
         // Halves round to even, as in Unity.
         public static float Round(float f) => (float)Math.Round(f);
 
-        // Turns the shorter way by a share 3 dt / smoothTime of what is left each frame: within 5%
-        // after smoothTime, never past the target.
+        // Turns the shorter way by a share 3 dt / smoothTime of what is left each frame: within
+        // about 5% after smoothTime, never past the target.
         public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
         {
             float delta = ((target - current) % 360f + 540f) % 360f - 180f;
             float dt = Time.deltaTime;
-            float step = delta * Math.Min(1f, 3f * dt / Math.Max(smoothTime, 0.0001f));
+            float step = delta * Math.Min(1f, 3f * dt / smoothTime);
             currentVelocity = dt > 0f ? step / dt : 0f;
             return current + step;
         }
