@@ -67,9 +67,11 @@ public class ArrowProperties : MonoBehaviour
                 // Time.fixedDeltaTime is used inside Update, so the turn speed is per frame, not
                 // per second: rotspeed 2 with a 0.02 step gives 0.04 degrees per frame.
                 transform.RotateAround(sustainaxis.transform.position, Vector3.up, rotspeed * Time.fixedDeltaTime);
-                // Stops only when the rounded yaw hits exactly 90 or 270. A step larger than about
-                // 1 degree per frame could skip past both and never stop.
-                if (Mathf.Round(gameObject.transform.rotation.eulerAngles.y) == 90f || Mathf.Round(gameObject.transform.rotation.eulerAngles.y) == 270f)
+                // Stops when the rounded yaw reaches 90 or 270 in this step, so a turn that starts
+                // there leaves it first. A step larger than about 1 degree per frame could skip
+                // past both and never stop.
+                if ((Mathf.Round(gameObject.transform.rotation.eulerAngles.y) == 90f || Mathf.Round(gameObject.transform.rotation.eulerAngles.y) == 270f)
+                    && Mathf.Round(gameObject.transform.rotation.eulerAngles.y - rotspeed * Time.fixedDeltaTime) != Mathf.Round(gameObject.transform.rotation.eulerAngles.y))
                 {
                     rotation = false;
                     // congelo tutti gli assi di posizione e rotazione

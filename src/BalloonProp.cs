@@ -51,9 +51,9 @@ public class BalloonProp : MonoBehaviour
             // mi sposto verso il target
             if (transform.position == targetnotswallen.transform.position)
             {
-                // The second assignment replaces the first, so only rotation ends up frozen.
+                // Position and rotation both end up frozen.
                 GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
-                GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+                GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotation;
             }
         }
     }

@@ -59,9 +59,15 @@ public class CinematicManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This check runs every frame. Nothing blocks it until the coroutine sets the done flag
-        // after its wait, so a new coroutine starts on every frame of the cutscene. Only one
-        // branch can fire per frame, and lower numbers win.
+        // blockmove holds until the playing cutscene's coroutine ends, so each one starts once;
+        // meanwhile the player cameras, which the level's manager turns back on, are hidden again.
+        // Only one branch can fire per frame, and lower numbers win.
+        if (blockmove)
+        {
+            camP1.SetActive(false);
+            camP2.SetActive(false);
+            return;
+        }
         if(cam1trigger && !cam1isdone)
         {
             blockmove = true;

@@ -18,9 +18,9 @@ public class CurveBridgeProp : MonoBehaviour
     {
         if (active)
         {
-            // This relies on eulerAngles staying in 0–360. A bridge that starts at 300 or above
-            // never moves.
-            if (transform.rotation.eulerAngles.z < 300f)
+            // Rolling lowers the Z angle, from 0 across the wrap to 360 and down to 300. A bridge
+            // that starts between 180 and 300 never moves.
+            if (transform.rotation.eulerAngles.z < 180f || transform.rotation.eulerAngles.z > 300f)
             {
                 transform.RotateAround(transform.position, Vector3.back, speed * Time.deltaTime);
             }

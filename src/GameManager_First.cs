@@ -184,10 +184,11 @@ public class GameManager_First : MonoBehaviour
             // correct quizzes, minus 3×25 for three errors, for a total of 100425. A totalTime of
             // zero would make the time term infinite.
             finalscore = Mathf.FloorToInt(1f / totalTime * 10000000f + (scriptQuiz.perfectquiz * bonus) - (scriptQuiz.totalerror * 25));
-            // While canshowendpanel stays true, a new reveal coroutine starts every frame.
+            // The reveal starts once, as it takes canshowendpanel back.
             if (scriptInfo.canshowendpanel)
             {
                 StartCoroutine(FinalScore());
+                scriptInfo.canshowendpanel = false;
             }
         }
         levershoot.text = nlevershoot.ToString();

@@ -184,8 +184,8 @@ public class GameManager_Second : MonoBehaviour
             totalTime = totalTime + Time.deltaTime;
         }
 
-        // Checked every frame once finalpoint is set, so the score is recomputed and the coroutine
-        // started again on each frame while canshowendpanel stays true.
+        // Checked every frame once finalpoint is set, so the score is recomputed each frame; the
+        // reveal starts once, as it takes canshowendpanel back.
         if (scriptInfo.finalpoint == true)
         {
             timeisrunning = false;
@@ -204,6 +204,7 @@ public class GameManager_Second : MonoBehaviour
             if (scriptInfo.canshowendpanel == true)
             {
                 StartCoroutine(FinalScore());
+                scriptInfo.canshowendpanel = false;
             }
         }
 

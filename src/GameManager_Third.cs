@@ -170,6 +170,7 @@ public class GameManager_Third : MonoBehaviour
         if(scriptInfo.canshowendpanel)
         {
           StartCoroutine(FinalScore());
+          scriptInfo.canshowendpanel = false;
         }
       }
       condizionatoriraff.text = ncondok.ToString();

@@ -114,11 +114,10 @@ public class GameManager_Tutorial : MonoBehaviour
             // For example 125.7 seconds gives minutes 2 and seconds 5.
             minutes = Mathf.FloorToInt(totalTime / 60);
             seconds = Mathf.FloorToInt(totalTime % 60);
-            // This runs every frame while canshowendpanel holds, starting a new coroutine each
-            // time.
+            // The coroutine starts once, as it takes canshowendpanel back.
             if(scriptInfo.canshowendpanel){
                 StartCoroutine(FinalScore());
-                
+                scriptInfo.canshowendpanel=false;
             }
         }
     }

@@ -37,8 +37,7 @@ public class GateProp : MonoBehaviour
             {
                 Debug.Log("AVVIO COROUTINE");
                 // A coroutine starts every frame while the gate is active, but soundoff lets only
-                // the first one play. Many may still be waiting out their 0.1 s before soundoff
-                // flips, so the sound can play more than once.
+                // the first one play.
                 StartCoroutine(StartSoundGate());
                 // The limits compare raw eulerAngles, so the starting yaws must already lie
                 // between them. Wrap-around at 0/360 would stop the motion.
@@ -93,9 +92,9 @@ public class GateProp : MonoBehaviour
         Debug.Log("DENTRO LA COROUTINE!!!");
         if (soundoff)
         {
+            soundoff = false;
             yield return new WaitForSeconds(0.1f);
             opengatesound.Play();
-            soundoff = false;
         }
     }
 }

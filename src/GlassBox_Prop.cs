@@ -39,9 +39,9 @@ public class GlassBox_Prop : MonoBehaviour
     {
         if (wait)
         {
-            // This starts a new coroutine every frame until the first one finishes. All of them
-            // fire at the same moment and set the same flags.
+            // Started once; the move to startpoint follows its wait.
             StartCoroutine(CloseupAnim());
+            wait = false;
         }
         if (startmoveglassbox)
         {
@@ -58,7 +58,8 @@ public class GlassBox_Prop : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, endpoint, speed);
             if (notcountedyet) {
                 scriptGameManager.nglassboxok++;
-                StartCoroutine(StartInfo());
+                // Run by the banner's manager, so it outlives this box once it hides.
+                scriptInfo.StartCoroutine(StartInfo());
                 notcountedyet = false;
             }
         }

@@ -69,8 +69,12 @@ public class Info_Manager : MonoBehaviour
         }
         else
         {
-            // texttoshow - 1 is the text just left by OnContClick or by the skip.
-            elfbanner.transform.GetChild(texttoshow-1).gameObject.SetActive(false);
+            // texttoshow - 1 is the text just left by OnContClick or by the skip; before the
+            // first section there is none.
+            if (texttoshow > 0)
+            {
+                elfbanner.transform.GetChild(texttoshow-1).gameObject.SetActive(false);
+            }
             elfbanner.SetActive(false);
             transparence.SetActive(false);
         }

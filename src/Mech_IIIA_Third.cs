@@ -56,9 +56,9 @@ public class Mech_IIIA_Third : MonoBehaviour
           notinpos = false;
         }
       }
-      // The upward move at 0.01 units a frame waits until the first move has finished, and stops
-      // once ready is set.
-      if(scriptVent.isactive && !notinpos && !ready)
+      // The upward move at 0.01 units a frame waits until the water is shown and its first move
+      // has finished, and stops once ready is set.
+      if(scriptVent.isactive && !notinpos && !ready && bucketWat.GetComponent<Renderer>().enabled)
       {
         bucketWat.transform.position = Vector3.MoveTowards(bucketWat.transform.position , upbuckpos , 0.01f);
         if(bucketWat.transform.position == upbuckpos)

@@ -35,6 +35,11 @@ public class MechanismProp : MonoBehaviour
         else
         {
             transform.position = Vector3.MoveTowards(transform.position, startpoint, speed);
+            // Back at its start, the next activation plays the sound again.
+            if (transform.position == startpoint)
+            {
+                soundoff = true;
+            }
         }
     }
 

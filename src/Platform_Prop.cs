@@ -72,7 +72,7 @@ public class Platform_Prop : MonoBehaviour
 
     public void OnTriggerExit (Collider other)
     {
-        if ((other.gameObject.tag != "Hot") || (other.gameObject.tag != "Cold"))
+        if ((other.gameObject.tag != "Hot") && (other.gameObject.tag != "Cold"))
         {
             this.gameObject.transform.GetChild(1).GetComponent<Renderer>().material = materialneutral;
             actualel = 'N';

@@ -91,6 +91,8 @@ public class Quiz_Manager : MonoBehaviour
             colors.disabledColor = new Color32(56, 255, 0, 128);
 
             UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.GetComponent<Button>().colors = colors;
+            // The right button is disabled too, so it counts once; disabledColor keeps it green.
+            UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.GetComponent<Button>().interactable = false;
 
             // A question counts as perfect only if no wrong answer came before the right one.
             if (actualerror == 0)

@@ -92,6 +92,11 @@ public class LevelTests : SceneTest
             Assert.False(level.MenuButton.activeSelf);
             Wait(2.5f);
             Assert.True(level.MenuButton.activeSelf);
+            // The last ding has died away; the reveal does not start again.
+            AudioSource ding = level.Manager.GetComponent<AudioSource>();
+            ding.Stop();
+            Wait(1f);
+            Assert.False(ding.isPlaying);
 
             Host.Scenes["MainMenu"] = () => Obj("Menu");
             Host.Click(level.MenuButton, () => level.Manager.GetType().GetMethod("OnReturnMenuPress").Invoke(level.Manager, null));
@@ -105,15 +110,19 @@ public class LevelTests : SceneTest
     {
         Level level = Started<GameManager_First>();
         GameObject cams = level.Cine.gameObject;
+        // The scene was saved with the banner's overlay showing.
+        level.Info.transparence.SetActive(true);
         Wait(0.5f);
+        Assert.False(level.Info.transparence.activeSelf);
         Assert.True(level.Title.activeSelf && Active(cams, 0) && Active(cams, 1));
         Assert.False(level.Board.activeSelf || level.Cine.camP1.activeSelf || level.Cine.camP2.activeSelf);
         Wait(0.6f);
         Assert.Equal((false, false, false), (level.Title.activeSelf, Active(cams, 0), Active(cams, 1)));
         Assert.True(level.Board.activeSelf && level.Cine.camP1.activeSelf && level.Cine.camP2.activeSelf);
         Assert.True(level.Info.infoactive);
+        Press("t");
         Wait(1f);
-        ReadBanner(level);
+        Assert.False(level.Info.infoactive);
 
         // What the mechanisms set when their puzzles are solved.
         level.Cine.cam3trigger = true;
@@ -232,6 +241,7 @@ public class LevelTests : SceneTest
 
         Host.Click(quiz.nextstep, quiz.OnNextStepPressed);
         Assert.True(Active(quiz.gameObject, 2) && !Active(quiz.gameObject, 1));
+        Host.Click(Answers(quiz, 2).right, quiz.OnAnswerClick);
         Host.Click(Answers(quiz, 2).right, quiz.OnAnswerClick);
         Assert.Equal(1, quiz.perfectquiz);
         Assert.True(quiz.endbutton.activeSelf);

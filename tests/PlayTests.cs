@@ -335,6 +335,8 @@ public class PlayTests : SceneTest
         ArrowProperties arrow = Arrow(0);
         ArrowProperties fixedArrow = Arrow(10, false);
         Renderer mesh = arrow.transform.GetChild(0).GetComponent<Renderer>();
+        // Under half a degree a frame, as the arrows turn in the levels.
+        arrow.rotspeed = 20f;
         Host.Frame();
         Shoot("Hot", arrow.gameObject);
         Shoot("Cold", fixedArrow.gameObject);
@@ -342,12 +344,12 @@ public class PlayTests : SceneTest
         Assert.Equal('H', arrow.colornow);
         Assert.Same(arrow.hotcolor, mesh.material);
         Assert.True(arrow.hitsound.isPlaying);
-        Wait(2f);
+        Wait(5f);
         Assert.Equal('R', arrow.direction);
         Assert.Equal(90f, Yaw(arrow.gameObject), 0);
 
         Shoot("Cold", arrow.gameObject);
-        Wait(4f);
+        Wait(9.5f);
         Assert.Equal(('C', 'L'), (arrow.colornow, arrow.direction));
         Assert.Same(arrow.coldcolor, mesh.material);
         Assert.Equal(270f, Yaw(arrow.gameObject), 0);

@@ -14,7 +14,6 @@ public class PuzzleTests : SceneTest
         GameObject l = gate.transform.GetChild(0).gameObject, r = gate.transform.GetChild(1).gameObject;
         GameObject vl = vertical.transform.GetChild(0).gameObject, vr = vertical.transform.GetChild(1).gameObject;
         GameObject b = Obj("CurveBridge");
-        b.transform.rotation = Quaternion.Euler(0, 0, 90);
         CurveBridgeProp curve = Add<CurveBridgeProp>(b);
         curve.speed = 45;
         Platform_Prop pad = Pad(0);
@@ -46,7 +45,7 @@ public class PuzzleTests : SceneTest
         Assert.InRange(Yaw(vl), 93f, 97f);
         Assert.InRange(Yaw(turning.gameObject), 40f, 45f);
         float z = b.transform.rotation.eulerAngles.z;
-        Assert.InRange(z, 300f, 360f);
+        Assert.InRange(z, 299f, 300f);
         Wait(0.5f);
         Assert.Equal(z, b.transform.rotation.eulerAngles.z);
     }
@@ -75,6 +74,23 @@ public class PuzzleTests : SceneTest
         Host.Frame();
         Assert.Equal("3", level.Counter.text);
         Assert.True(level.Board.transform.GetChild(1).gameObject.activeSelf);
+
+        // A box soon in place, activated at once and gone within two seconds.
+        Host.Reset();
+        Level quick = BuildLevel<GameManager_Second>("Cont", "Cont");
+        GlassBox_Prop box = GlassBox(quick, 10);
+        box.transform.position = new Vector3(10, 5.2f, 0);
+        box.speed = 0.1f;
+        Wait(1.2f);
+        Host.HoldKey("t");
+        Host.Frame();
+        Host.ReleaseKey("t");
+        box.isactive = true;
+        Wait(0.5f);
+        Assert.InRange(Y(box), 2f, 3f);
+        Wait(2f);
+        Assert.False(box.gameObject.activeSelf);
+        Assert.True(quick.Info.infoactive);
     }
 
     [Fact]
@@ -227,7 +243,6 @@ public class PuzzleTests : SceneTest
         IcyObject_Prop icegate = Icy(50);
         GateProp gateA = Gate(), gateB = Gate(), gateC = Gate(), gateD = Gate();
         GameObject b = Obj("CurveBridge");
-        b.transform.rotation = Quaternion.Euler(0, 0, 90);
         CurveBridgeProp bridge = Add<CurveBridgeProp>(b);
         MechanismProp parkour = Mechanism(5), lift = Mechanism(5), plane = Mechanism(5), runway = Mechanism(5), centre = Mechanism(5);
         GlassBox_Prop[] boxes = { GlassBox(level, 60), GlassBox(level, 62), GlassBox(level, 64) };
@@ -366,5 +381,22 @@ public class PuzzleTests : SceneTest
         Shoot("Cold", toFreeze.gameObject);
         Wait(0.1f);
         Assert.True(gate7b.gateactive);
+
+        // The fan is on before the water check has ever passed.
+        Host.Reset();
+        Floor();
+        CheckWaterState frozen = Check(0, "water", "ice", out GenericWaterProp ice);
+        Vent_Prop vent = Fan(10);
+        GameObject hidden = Obj("BucketWater", null, 0, 1.4f, 22);
+        hidden.AddComponent<Renderer>();
+        var early = Mech<Mech_IIIA_Third>(("platform1", Pad(20)), ("platform2", Pad(22)), ("gate", Gate()), ("coll", frozen), ("normalWat", ice), ("bucketWat", hidden.transform), ("vent", vent));
+        early.ventcollpos = new Vector3(0, 0.5f, 22);
+        early.upbuckpos = new Vector3(0, 1.5f, 22);
+        Host.Frame();
+        Shoot("Hot", vent.gameObject);
+        Wait(1f);
+        Shoot("Hot", ice.gameObject);
+        Wait(3f);
+        Assert.True(hidden.transform.position == early.upbuckpos && early.ready);
     }
 }
