@@ -39,9 +39,8 @@ public class GlassBox_Prop : MonoBehaviour
     {
         if (wait)
         {
-            // Started once; the move to startpoint follows its wait.
+            // CloseupAnim clears wait before its first yield, so it starts once.
             StartCoroutine(CloseupAnim());
-            wait = false;
         }
         if (startmoveglassbox)
         {
@@ -73,8 +72,8 @@ public class GlassBox_Prop : MonoBehaviour
 
     private IEnumerator CloseupAnim()
     {
-        yield return new WaitForSeconds(secondtowait);
         wait = false;
+        yield return new WaitForSeconds(secondtowait);
         startmoveglassbox = true;  
     }
     private IEnumerator StartInfo() {
